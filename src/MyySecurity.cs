@@ -1,6 +1,6 @@
 using System.Windows.Forms;
-using min = MyzFiles.ProgramSettingsFile;
-using mdf = MyzFiles.DataFile;
+using min = MyFramework.MyzFiles.ProgramSettingsFile;
+using mdf = MyFramework.MyzFiles.DataFile;
 using sl = MyFramework.MyFormSecurityLogin;
 using sw = MyFramework.MyFormSecurityWarning;
 namespace MyFramework

@@ -655,6 +655,18 @@ namespace MyFramework
 
         //////////////////////////////////////////////////////////////////////////////////////////////
         //
+        // Function to split an Object into its head and its items, followed by null
+        //
+        private string[] ObjectItemsToArray(String ObjectName)
+        {
+            string[] Parts = GetObject(ObjectName).Split(new string[] { "[~]" }, StringSplitOptions.None);
+            string[] Items = new string[Parts.Length + 1];
+            Parts.CopyTo(Items, 0);
+            return Items;
+        }
+
+        //////////////////////////////////////////////////////////////////////////////////////////////
+        //
         // Function to find if the Item ItemName exist in ObjectName
         //
         public bool ObjectItemExists(String ObjectName, String ItemName)
