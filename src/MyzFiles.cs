@@ -382,6 +382,9 @@ namespace MyFramework
             /// </summary>
             public void RebuildFile_BeforeErrorRestart()
             {
+                // A read that failed part way leaves updates open; closing them lets the rebuild
+                // write the file.
+                ThisFile.UpdateCount = 0;
                 ThisFile.DeleteFile();
                 ThisFile.CreateFile();
                 InitializeObjects(ThisFile);
@@ -450,7 +453,7 @@ namespace MyFramework
                             KeyFile.KeyValue = MyzFiles.ProgramSettings.KeyFile.KeyValue;
                             KeyFile.KeyEnabled = MyzFiles.ProgramSettings.KeyFile.KeyEnabled;
                         }
-                        else if (KeyFile.KeyEnabled && KeyFile.KeyValue != MyzFiles.ProgramSettings.KeyFile.KeyValue)//If not enabled - move one, the WHILE method should pick it up
+                        else if (KeyFile.KeyEnabled && KeyFile.KeyValue != MyzFiles.SecuritySettings.KeyFile.KeyValue)//If not enabled - move one, the WHILE method should pick it up
                         {
                             MyySecurity.MyzFilesError_Restart(this);
                             RebuildFile();
@@ -514,6 +517,7 @@ namespace MyFramework
             }
             public void RebuildFile()
             {
+                ThisFile.UpdateCount = 0;
                 ThisFile.DeleteFile();
                 ThisFile.CreateFile();
                 InitializeObjects();
