@@ -42,7 +42,7 @@ namespace MyFramework
 
             /// <summary>
             /// TextValue is used only when the object does not exist yet; otherwise the stored text
-            /// replaces it. It is written unescaped.
+            /// replaces it. It is written escaped, through Text.
             /// </summary>
             public String(MyzFileAccess MyzFile, string Name, string TextValue)
             {
@@ -58,7 +58,7 @@ namespace MyFramework
                 else
                 {
                     ThisFile.CreateObject(ObjName);
-                    ThisFile.ModifyObjectItemValue(ObjName, TextItemName1, TextItem1);
+                    Text = TextValue;
                 }
             }
 
@@ -468,8 +468,8 @@ namespace MyFramework
             }
 
             /// <summary>
-            /// The passed values are used only when the object is new. The Encrypt argument is not
-            /// read here.
+            /// The passed values are used only when the object is new; the text is written escaped,
+            /// through Text. The Encrypt argument is not read here.
             /// </summary>
             public SimpleObject(MyzFileAccess MyzFile, string Name, string TextValue, int IntValue, bool BoolValue, bool Encrypt)
             {
@@ -497,7 +497,7 @@ namespace MyFramework
                 else
                 {
                     ThisFile.CreateObject(ObjName);
-                    ThisFile.ModifyObjectItemValue(ObjName, TextItemName1, TextItem1);
+                    Text = TextValue;
                     ThisFile.ModifyObjectItemValue(ObjName, IntItemName1, IntItem1.ToString());
                     ThisFile.ModifyObjectItemValue(ObjName, BoolItemName1, BoolItem1.ToString());
                 }
@@ -1613,7 +1613,8 @@ namespace MyFramework
             }
 
             /// <summary>
-            /// Text is escaped into "?x?" form before storing, the same as String.Text.
+            /// Text cells are escaped into "?x?" form before storing, the same as String.Text; a key
+            /// is stored as given, as AddEntry stores it.
             /// </summary>
             public void ModifyCell(string EntryName, string ColumnName, string Value)
             {
@@ -1656,8 +1657,6 @@ namespace MyFramework
                     index++;
                 }
 
-                Value = CreatedString;
-
                 int Counter = 0;
                 int Counter2 = 0;
                 if (ColumnExists(ColumnName))
@@ -1665,7 +1664,12 @@ namespace MyFramework
                     while (ColumnNames[Counter] != ColumnName) Counter++;
                 }
                 else
+                {
                     MessageBox.Show("ModifyCell: ColumnName \"" + ColumnName + "\" does not exist");
+                    return;
+                }
+                if (ColumnType[Counter] == 1)
+                    Value = CreatedString;
                 bool ColumnMatch = false;
                 // Accepts both the key column, type 0, and text columns, type 1.
                 if (ColumnType[Counter] <= 1)
