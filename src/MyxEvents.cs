@@ -212,8 +212,8 @@ namespace MyFramework
                 {
                     // For positive values, index 2 is the first character after "$ ". A leading
                     // '0' there is dropped unless a point follows it, so "$ 05" becomes "5" while
-                    // "$ 0.5" keeps its "0.".
-                    if (!Negative & TestCharsOld.Length > 3 & i == 2)
+                    // "$ 0.5" keeps its "0.". A point there goes through the point branch below.
+                    if (!Negative & TestCharsOld.Length > 3 & i == 2 & TestCharsOld[i] != '.')
                     {
                         if (TestCharsOld[2] == '0' & !(TestCharsOld[3] == '.'))
                         {
@@ -223,7 +223,7 @@ namespace MyFramework
                             NewValue += TestCharsOld[i];
                         }
                     }
-                    else if (Negative & TestCharsOld.Length > 4 & i == 3)
+                    else if (Negative & TestCharsOld.Length > 4 & i == 3 & TestCharsOld[i] != '.')
                     {
                         if (TestCharsOld[3] == '0')
                         {
@@ -578,7 +578,7 @@ namespace MyFramework
 
                 // Enter in a multiline box makes a second line. The old text is restored so the
                 // box stays single-line.
-                if (ThisTextBox.GetLineFromCharIndex(ThisTextBox.Text.Length - 1) > 0)
+                if (ThisTextBox.GetLineFromCharIndex(ThisTextBox.Text.Length - 1) > ThisTextBox.GetLineFromCharIndex(0))
                 {
                     FormattedResult = CleanMoneyDoubleValue(KeyPressReturnString);
                 }
@@ -695,7 +695,7 @@ namespace MyFramework
                     FormattedResult = CleanMoneyDoubleValue(NewValue);
                 }
 
-                if (ThisTextBox.GetLineFromCharIndex(ThisTextBox.Text.Length - 1) > 0)
+                if (ThisTextBox.GetLineFromCharIndex(ThisTextBox.Text.Length - 1) > ThisTextBox.GetLineFromCharIndex(0))
                 {
                     FormattedResult = CleanMoneyDoubleValue(KeyPressReturnString);
                 }
@@ -1035,12 +1035,12 @@ namespace MyFramework
         /// <summary>
         /// Formats a double as a plain two-decimal string with a leading '-' when negative. For
         /// example, -3.5 becomes "-3.50". Digits past the second decimal are cut, not rounded.
-        /// double.ToString uses the current culture, and any character other than a digit or '.' is
-        /// dropped.
+        /// The value is written with up to ten decimals and no exponent, in the current culture,
+        /// and any character other than a digit or '.' is dropped.
         /// </summary>
         public static string MoneyTextBox_ConvertToMoney(double value)
         {
-            var CharArrayString = value.ToString();
+            var CharArrayString = value.ToString("0.##########");
             var CharArrayOldSize = CharArrayString.ToCharArray();
             char[] CharArray;
             string NewValue = "";
@@ -1258,7 +1258,7 @@ namespace MyFramework
                     FormattedResult = CleanPercentDoubleValue(NewValue, ThisTextBox);
                 }
 
-                if (ThisTextBox.GetLineFromCharIndex(ThisTextBox.Text.Length - 1) > 0)
+                if (ThisTextBox.GetLineFromCharIndex(ThisTextBox.Text.Length - 1) > ThisTextBox.GetLineFromCharIndex(0))
                 {
                     FormattedResult = CleanPercentDoubleValue(KeyPressReturnString, ThisTextBox);
                 }
@@ -1373,8 +1373,8 @@ namespace MyFramework
         }
 
         /// <summary>
-        /// Converts text to a two-decimal percent string. For example, "7.5" becomes "7.50". A bare
-        /// "0" becomes "0.00", and strings of two characters or fewer, such as "12", get ".00".
+        /// Converts text to a two-decimal percent string. For example, "7.5" becomes "7.50", "5."
+        /// becomes "5.00", and text with no point, such as "100 %", gets ".00".
         /// </summary>
         public static string PercentTextBox_ConvertToPercent(string value)
         {
@@ -1438,39 +1438,15 @@ namespace MyFramework
                 }
             }
 
-            if (NewValue == "0")
-                NewValue = "0.00";
+            // Pads to two decimals, as MoneyTextBox_ConvertToDouble does.
+            if (PeriodCount > 0 & Count == 0)
+                NewValue += "00";
 
-            TestCharsOld = NewValue.ToCharArray();
-
-            int i2 = 0;
-
-            if (!(TestCharsOld.Length <= 2))
-            {
-                if (TestCharsOld[NewValue.Length - 2] == '.')
-                {
-                    i2 = 0;
-
-                    string NewString = "";
-
-                    while (TestCharsOld[i2] != '.')
-                    {
-                        NewString += TestCharsOld[i2];
-
-                        i2 += 1;
-                    }
-
-                    NewString += TestCharsOld[i2];
-                    i2 += 1;
-                    NewString += TestCharsOld[i2];
-
-                    NewValue = NewString + "0";
-                }
-            }
-            else
-            {
+            if (PeriodCount == 0)
                 NewValue += ".00";
-            }
+
+            if (Count == 1)
+                NewValue += "0";
 
             return NewValue;
         }
@@ -1612,12 +1588,14 @@ namespace MyFramework
                     FormattedResult = CleanSimpleValue(NewValue, false);
                 }
 
-                if (ThisTextBox.GetLineFromCharIndex(ThisTextBox.Text.Length - 1) > 0)
+                if (ThisTextBox.GetLineFromCharIndex(ThisTextBox.Text.Length - 1) > ThisTextBox.GetLineFromCharIndex(0))
                 {
                     FormattedResult = CleanSimpleValue(KeyPressReturnString, false);
                 }
 
                 ThisTextBox.Text = FormattedResult;
+
+                ThisTextBox.SelectionStart = NewStart;
             }
         }
 
@@ -1698,7 +1676,7 @@ namespace MyFramework
 
             // Only exactly one extra line is checked. A paste spanning more lines is kept after
             // tab and return stripping.
-            if (ThisTextBox.GetLineFromCharIndex(ThisTextBox.Text.Length - 1) == 1)
+            if (ThisTextBox.GetLineFromCharIndex(ThisTextBox.Text.Length - 1) == ThisTextBox.GetLineFromCharIndex(0) + 1)
             {
                 NewValue = KeyPressReturnString;
             }

@@ -7,7 +7,7 @@ namespace MyFramework
     {
         /// <summary>
         /// Dates are stored as month, day and year. Value turns them into a day count using 365-day
-        /// years, plus one day only in the March offset for years 2012, 2016, … 2296.
+        /// years, plus one day for each listed leap year (2012, 2016, … 2296) from its 1 March on.
         /// </summary>
         public class Date
         {
@@ -151,6 +151,21 @@ namespace MyFramework
                 }
             }
 
+            /// <summary>
+            /// True for the listed leap years 2012, 2016, … 2296.
+            /// </summary>
+            private bool LeapYear(int ThisYear)
+            {
+                bool YearMatch = false;
+                // 2300 - 2012 = 288 is a multiple of 4, so i reaches 2300 exactly.
+                // Bounds that are not a multiple of 4 apart would never end the loop.
+                for (int i = 2012; i != 2300; i+=4)
+                {
+                    if (i == ThisYear) YearMatch = true;
+                }
+                return YearMatch;
+            }
+
             private int WeekdDayNumber()
             {
                 // Offset 0 from this reference maps to 1 (Sunday). The loop returns (offset mod 7)
@@ -186,31 +201,15 @@ namespace MyFramework
                 {
                     get
                     {
-                        // Example: 3/1/2012 gives 2012 × 365 + 60 + 1 = 734441.
+                        // Example: 3/1/2012 gives 2012 × 365 + 59 + 1 + 1 = 734441.
                         int y = (IntItem3) * 365;
                         int m = 0;
                         int d = IntItem2;
+                        // Each listed leap year before this one adds its extra day.
+                        for (int i = 2012; i != 2300 & i < IntItem3; i+=4) y = y + 1;
                         if (IntItem1 == 1) m=Jan;
                         if (IntItem1 == 2) m=Feb;
-                        if (IntItem1 == 3) 
-                        {
-                            bool YearMatch = false;
-                            // 2300 - 2012 = 288 is a multiple of 4, so i reaches 2300 exactly.
-                            // Bounds that are not a multiple of 4 apart would never end the loop.
-                            for (int i = 2012; i != 2300; i+=4)
-                            {
-                                if (i == IntItem3) YearMatch = true;
-                            }
-
-                            if (!YearMatch)
-                            {
-                                m = Mar;
-                            }
-                            else
-                            {
-                                m = Mar+1;
-                            }
-                        }
+                        if (IntItem1 == 3) m=Mar;
                         if (IntItem1 == 4) m=Apr;
                         if (IntItem1 == 5) m=May;
                         if (IntItem1 == 6) m=Jun;
@@ -220,6 +219,8 @@ namespace MyFramework
                         if (IntItem1 == 10) m=Oct;
                         if (IntItem1 == 11) m=Nov;
                         if (IntItem1 == 12) m=Dec;
+                        // In a listed leap year the extra day counts from 1 March on.
+                        if (m >= Mar & LeapYear(IntItem3)) m = m + 1;
                        return y + m+d;
                     }
                     set
@@ -228,33 +229,21 @@ namespace MyFramework
                         int IM = 0;
 
                         int Y = 0;
-                        int M = 0;
                         while(Y <value)
-                         {Y = Y + 365;IY = IY + 1;}
-                        // The loop overshoots by one year, so Y becomes the largest multiple of
-                        // 365 strictly below value, which leaves a remainder of 1 to 365.
-                        Y = Y - 365;IY = IY - 1;
+                         {Y = Y + 365;if (LeapYear(IY)) Y = Y + 1;IY = IY + 1;}
+                        // The loop overshoots by one year, so stepping back leaves Y as the start
+                        // of the year, which leaves a remainder of 1 to 365, or 366 in a listed
+                        // leap year.
+                        IY = IY - 1;Y = Y - 365;if (LeapYear(IY)) Y = Y - 1;
 
                         IntItem3 = IY;
 
-                        bool YearMatch = false;
-                        for (int i = 2012; i != 2300; i+=4)
-                        {
-                            if (i == IntItem3) YearMatch = true;
-                        }
-
-                        if(!YearMatch)
-                        {
-                            M = Mar;
-                        }
-                        else
-                        {
-                            M = Mar+1;
-                        }
-
-                        // Example: 734441 - 2012 × 365 = 61. In 2012 the March offset is 60, so
-                        // this gives month 3, day 1, the reverse of the Value getter example.
+                        // Example: 734441 - 2012 × 365 = 61. In a listed leap year day 60 is 29
+                        // February and the days after it move back one onto the 365-day offsets,
+                        // so this gives month 3, day 1, the reverse of the Value getter example.
                         Y = value - Y;
+                        bool LeapDay = LeapYear(IY) & Y == Mar + 1;
+                        if (LeapYear(IY) & Y > Mar + 1) Y = Y - 1;
                         if (Y > Dec) { IM = 12; Y = Y - Dec; } else
                         if (Y > Nov) { IM = 11; Y = Y - Nov; } else
                         if (Y > Oct) { IM = 10; Y = Y - Oct; } else
@@ -264,9 +253,10 @@ namespace MyFramework
                         if (Y > Jun) { IM = 6; Y = Y - Jun; } else
                         if (Y > May) { IM = 5; Y = Y - May; } else
                         if (Y > Apr) { IM = 4; Y = Y - Apr; } else
-                        if (Y > M) { IM = 3; Y = Y - M; } else
+                        if (Y > Mar) { IM = 3; Y = Y - Mar; } else
                         if (Y > Feb) { IM = 2; Y = Y - Feb; } else
                         if (Y > Jan) { IM = 1; Y = Y - Jan; }
+                        if (LeapDay) { IM = 2; Y = 29; }
                         IntItem1 = IM; IntItem2 = Y;
                     }
 

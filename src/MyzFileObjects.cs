@@ -1003,18 +1003,37 @@ namespace MyFramework
 
             }
 
+            /// <summary>
+            /// Leap years are taken only as every fourth year from 2012 up to 2296; any year
+            /// outside that list counts as 365 days.
+            /// </summary>
+            private bool LeapYear(int ThisYear)
+            {
+                bool YearMatch = false;
+                for (int Year = 2012; Year != 2300; Year += 4)
+                {
+                    if (Year == ThisYear)
+                    {
+                        YearMatch = true;
+                    }
+                }
+                return YearMatch;
+            }
+
             private int WeekdDayNumber()
             {
                 // Days since a fixed base count, mapped onto 1..7 with 1 for Sunday. Example: a
                 // difference of 10 gives 10 mod 7 = 3, plus 1 = 4, "Wednesday".
                 int DayValue = Value - 733023;
+                // In C# the remainder takes the sign of the dividend: -3 % 7 is -3, so adding 7
+                // gives 4.
+                if (DayValue < 0) DayValue = DayValue % 7 + 7;
                 int SubCounterTwo = 0;
                 int CurrentDaySub = 1;
                 while (SubCounterTwo != DayValue)
                 {
                     CurrentDaySub++;
-                    // The counter wraps from 7 back to 1, so the result is always in 1..7 for a
-                    // non-negative difference.
+                    // The counter wraps from 7 back to 1, so the result is always in 1..7.
                     if (CurrentDaySub == 8)
                         CurrentDaySub = 1;
                     SubCounterTwo++;
@@ -1052,37 +1071,19 @@ namespace MyFramework
             {
                 get
                 {
-                    // Day count built as Year*365 + days before the month + Day, with one extra
-                    // day from March on in years the loop below lists. Example: 1 March 2012 gives
-                    // 734380 + 60 + 1 = 734441.
+                    // Day count built as Year*365 + one day for each listed leap year before it +
+                    // days before the month + Day, with one extra day from March on in a listed
+                    // leap year. Example: 1 March 2012 gives 734380 + 59 + 1 + 1 = 734441.
                     int intEvaluate = IntItem3 * 365;
+                    for (int Year = 2012; Year != 2300 & Year < IntItem3; Year += 4)
+                        intEvaluate++;
                     int Evaluate2 = 0;
                     if (IntItem1 == 1)
                         Evaluate2 = Jan;
                     if (IntItem1 == 2)
                         Evaluate2 = Feb;
                     if (IntItem1 == 3)
-                    {
-                        
-                        bool LeapYear = false;
-                        // Leap years are taken only as every fourth year from 2012 up to 2296; any
-                        // year outside that list counts as 365 days.
-                        for (int Year = 2012; Year != 2300; Year += 4)
-                        {
-                            if (Year == IntItem3)
-                            {
-                                LeapYear = true;
-                            }
-                        }
-                        if (!LeapYear)
-                        {
-                            Evaluate2 = Mar;
-                        }
-                        else
-                        {
-                            Evaluate2 = Mar + 1;
-                        }
-                    }
+                        Evaluate2 = Mar;
                     if (IntItem1 == 4)
                         Evaluate2 = Apr;
                     if (IntItem1 == 5)
@@ -1101,9 +1102,12 @@ namespace MyFramework
                         Evaluate2 = Nov;
                     if (IntItem1 == 12)
                         Evaluate2 = Dec;
+                    if (Evaluate2 >= Mar & LeapYear(IntItem3))
+                        Evaluate2++;
 
                     
-                    // Months outside 1..12 add no month offset, so the result is Year*365 + Day.
+                    // Months outside 1..12 add no month offset, so the result is the year's start
+                    // + Day.
                     return intEvaluate + Evaluate2 + IntItem2;
                 }
                 set
@@ -1113,37 +1117,28 @@ namespace MyFramework
                     int SubCounter2 = 0;
                     int Evaluate = 0;
                     
-                    // Steps up in whole 365-day years until the total reaches value, then steps
-                    // back one, so Evaluate is the start of the year and SubCounter the year.
-                    // Example: 734441 stops at 2013*365 = 734745 and steps back to 734380, year
-                    // 2012.
+                    // Steps up in whole years, 366 days for a listed leap year, until the total
+                    // reaches value, then steps back one, so Evaluate is the start of the year and
+                    // SubCounter the year. Example: 734441 stops at 2013*365 + 1 = 734746 and
+                    // steps back to 734380, year 2012.
                     while (Evaluate < value)
                     {
-                        
-
                         Evaluate += 365;
+                        if (LeapYear(SubCounter))
+                            Evaluate++;
                         SubCounter++;
-                        
                     }
-                    Evaluate -= 365; SubCounter--;
+                    SubCounter--; Evaluate -= 365;
+                    if (LeapYear(SubCounter))
+                        Evaluate--;
                     IntItem3 = SubCounter;
-                    bool LeapYear = false;
-                    for (int Year = 2012; Year != 2300; Year += 4)
-                    {
-                        if (Year == IntItem3)
-                        {
-                            LeapYear = true;
-                        }
-                    }
-                    // In a listed leap year March starts one day later, so the month search uses
-                    // 60 instead of 59 for March.
-                    int Marpass = Mar;
-                    if (LeapYear)
-                    {
-                        Marpass += 1;
-                    }
             //Month and Day
                     Evaluate = value - Evaluate;
+                    // In a listed leap year day 60 is 29 February, and the days after it move back
+                    // one, onto the 365-day offsets.
+                    bool LeapDay = LeapYear(IntItem3) & Evaluate == Mar + 1;
+                    if (LeapYear(IntItem3) & Evaluate > Mar + 1)
+                        Evaluate--;
                     // Months are tried from December down, so the first offset the day exceeds
                     // picks the month, and the remainder is the day of that month.
                     if (Evaluate > Dec)
@@ -1200,10 +1195,10 @@ namespace MyFramework
                                                         Evaluate = Evaluate - Apr;
                                                     }
                                                     else
-                                                        if (Evaluate > Marpass)
+                                                        if (Evaluate > Mar)
                                                         {
                                                             SubCounter2 = 3;
-                                                            Evaluate = Evaluate - Marpass;
+                                                            Evaluate = Evaluate - Mar;
                                                         }
                                                         else
                                                             if (Evaluate > Feb)
@@ -1219,6 +1214,11 @@ namespace MyFramework
                                                                 }
 
 
+                    if (LeapDay)
+                    {
+                        SubCounter2 = 2;
+                        Evaluate = 29;
+                    }
                     // Only Year was changed above; Month and Day are set here, and all three are
                     // written back together.
                     IntItem1 = SubCounter2;
