@@ -2255,9 +2255,9 @@ namespace MyFramework
             }
 
             /// <summary>
-            /// Returns one value per row with a key, in row-number order. The values are raw stored
-            /// text, with escapes not decoded. A missing column returns an array of nulls after a
-            /// message.
+            /// Returns one value per row with a key, in row-number order. Text columns give their
+            /// values decoded, as GetCellValueString does. A missing column returns an array of
+            /// nulls after a message.
             /// </summary>
             public string[] GetColumnEntries(string ColumnName)
             {
@@ -2296,7 +2296,10 @@ namespace MyFramework
                         CurrentObject = TableObjectName + "_" + Counter.ToString();
                         if (KeyColumnEntries[Counter] != null)
                         {
-                            Values[Counter2] = TableFile.ReadObjectItemValue(CurrentObject, ColumnName);
+                            if (SimpleObj1.Value == 1)
+                                Values[Counter2] = GetCellValueString(KeyColumnEntries[Counter], ColumnName);
+                            else
+                                Values[Counter2] = TableFile.ReadObjectItemValue(CurrentObject, ColumnName);
                             Counter2++;
                         }
                         

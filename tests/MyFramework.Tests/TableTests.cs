@@ -43,6 +43,7 @@ namespace MyFramework.Tests
             Assert.Equal(12.5, People.GetCellValueDouble("P1", "Balance"));
             Assert.Equal("null", People.GetCellValueString("P3", "Name"));
             Assert.Equal(new[] { "P1", "P2", "P3" }, People.GetColumnEntries("ID"));
+            Assert.Equal(new[] { "Ann \"A\"\tB", "Bob", "null" }, People.GetColumnEntries("Name"));
             Assert.Equal(new[] { 30, 40, 0 }, People.GetColumnEntriesINTEGER("Age"));
             Assert.Equal(new[] { true, false, false }, People.GetColumnEntriesBOOL("Member"));
             Assert.Equal(new[] { 12.5, 0, 0 }, People.GetColumnEntriesDOUBLE("Balance"));
