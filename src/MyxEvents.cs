@@ -107,7 +107,7 @@ namespace MyFramework
             // so evaluating both is harmless.
             if (value != "" & value != ".")
             {
-                if (System.Convert.ToDouble(value) > sizelimit)
+                if (System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture) > sizelimit)
                 {
                     return true;
                 }
@@ -758,12 +758,10 @@ namespace MyFramework
                         i += 1;
                     }
 
-                    TextBoxChars = NewString.ToCharArray();
+                    ThisTextBox.Text = NewString;
+                    TextBoxChars = ThisTextBox.Text.ToCharArray();
                 }
 
-                // These index tests use the length of the box text, not the rebuilt array. After a
-                // zero is inserted, the array is one character longer, so the positions are
-                // counted from the shorter text.
                 if (TextBoxChars[ThisTextBox.Text.Length - 2] == '.')
                 {
                     // One decimal digit gets one zero. For example, "$ 1.5" becomes "$ 1.50".
@@ -805,7 +803,8 @@ namespace MyFramework
                         i += 1;
                     }
 
-                    TextBoxChars = NewString.ToCharArray();
+                    ThisTextBox.Text = NewString;
+                    TextBoxChars = ThisTextBox.Text.ToCharArray();
                 }
 
                 i = 0;
@@ -821,8 +820,7 @@ namespace MyFramework
                     i += 1;
                 }
 
-                // For example, "$ (1.5)" gets "00)" appended onto "$ (1.5", giving "$ (1.500)".
-                // The positions are counted from the box text.
+                // For example, "$ (1.5)" gets "0)" appended onto "$ (1.5", giving "$ (1.50)".
                 if (TextBoxChars[ThisTextBox.Text.Length - 2] == '.')
                 {
                     NewString2 += "00)";
@@ -880,7 +878,8 @@ namespace MyFramework
                         i += 1;
                     }
 
-                    TextBoxChars = NewString.ToCharArray();
+                    ThisTextBox.Text = NewString;
+                    TextBoxChars = ThisTextBox.Text.ToCharArray();
                 }
 
                 if (TextBoxChars[ThisTextBox.Text.Length - 2] == '.')
@@ -922,7 +921,8 @@ namespace MyFramework
                         i += 1;
                     }
 
-                    TextBoxChars = NewString.ToCharArray();
+                    ThisTextBox.Text = NewString;
+                    TextBoxChars = ThisTextBox.Text.ToCharArray();
                 }
 
                 i = 0;
@@ -1027,7 +1027,7 @@ namespace MyFramework
             if (NegativeFound)
                 NewValue = "-" + NewValue;
 
-            double Result = System.Convert.ToDouble(NewValue);
+            double Result = System.Convert.ToDouble(NewValue, System.Globalization.CultureInfo.InvariantCulture);
 
             return Result;
         }
@@ -1035,12 +1035,12 @@ namespace MyFramework
         /// <summary>
         /// Formats a double as a plain two-decimal string with a leading '-' when negative. For
         /// example, -3.5 becomes "-3.50". Digits past the second decimal are cut, not rounded.
-        /// The value is written with up to ten decimals and no exponent, in the current culture,
-        /// and any character other than a digit or '.' is dropped.
+        /// The value is written with up to ten decimals and no exponent, with a '.' point, and
+        /// any character other than a digit or '.' is dropped.
         /// </summary>
         public static string MoneyTextBox_ConvertToMoney(double value)
         {
-            var CharArrayString = value.ToString("0.##########");
+            var CharArrayString = value.ToString("0.##########", System.Globalization.CultureInfo.InvariantCulture);
             var CharArrayOldSize = CharArrayString.ToCharArray();
             char[] CharArray;
             string NewValue = "";
@@ -1498,13 +1498,14 @@ namespace MyFramework
 
         /// <summary>
         /// Returns true when the value lies outside MinLimit..MaxLimit. Empty counts as in range so
-        /// the box can be cleared. Convert.ToInt32 throws on digit strings that overflow int.
+        /// the box can be cleared. Digits too many for an int lie outside.
         /// </summary>
         private static bool ValueGreaterThanSizeLimit(string value, int MaxLimit, int MinLimit)
         {
+            int Value;
             if (value != "")
             {
-                if (System.Convert.ToInt32(value) > MaxLimit | System.Convert.ToInt32(value) < MinLimit)
+                if (!int.TryParse(value, out Value) || Value > MaxLimit | Value < MinLimit)
                 {
                     return true;
                 }

@@ -895,16 +895,22 @@ namespace MyFramework
 
             // Open the file for reading.
             MyReadStream = new System.IO.StreamReader(@FullPath);
-            int LineCounter = 0;
-            FileData[LineCounter] = Decrypt(MyReadStream.ReadLine());
-            //Loop though the file untill it
-            //gets to endOfFile position
-            while (FileData[LineCounter] != endOfFile)
+            try
             {
-                LineCounter++;
+                int LineCounter = 0;
                 FileData[LineCounter] = Decrypt(MyReadStream.ReadLine());
+                //Loop though the file untill it
+                //gets to endOfFile position
+                while (FileData[LineCounter] != endOfFile)
+                {
+                    LineCounter++;
+                    FileData[LineCounter] = Decrypt(MyReadStream.ReadLine());
+                }
             }
-            MyReadStream.Close();
+            finally
+            {
+                MyReadStream.Close();
+            }
         }
 
         //////////////////////////////////////////////////////////////////////////////////////////////
@@ -917,15 +923,21 @@ namespace MyFramework
             EncryptionCount = 0;
 
             System.IO.StreamWriter MyWriteStream = new System.IO.StreamWriter(@FullPath);
-            int LineCounter = 0;
-            while (FileData[LineCounter] != endOfFile)
+            try
             {
-                MyWriteStream.WriteLine(Encrypt(FileData[LineCounter]));
-                LineCounter++;
-            }
+                int LineCounter = 0;
+                while (FileData[LineCounter] != endOfFile)
+                {
+                    MyWriteStream.WriteLine(Encrypt(FileData[LineCounter]));
+                    LineCounter++;
+                }
 
-            MyWriteStream.WriteLine(Encrypt(FileData[LineCounter]));
-            MyWriteStream.Close();
+                MyWriteStream.WriteLine(Encrypt(FileData[LineCounter]));
+            }
+            finally
+            {
+                MyWriteStream.Close();
+            }
         }
 
         //////////////////////////////////////////////////////////////////////////////////////////////
@@ -985,7 +997,7 @@ namespace MyFramework
             {
                 while (Location != CompletedWriteValue.Length)
                 {
-                    Value += (char)(CompletedWriteValue[Location] + endec[Location]);
+                    Value += (char)(CompletedWriteValue[Location] + endec[Location % MaxLineLength]);
                     Location++;
                 }
                 EncryptionCount = 1;
@@ -994,7 +1006,7 @@ namespace MyFramework
             {
                 while (Location != CompletedWriteValue.Length)
                 {
-                    Value += (char)(CompletedWriteValue[Location] + endec1[Location]);
+                    Value += (char)(CompletedWriteValue[Location] + endec1[Location % MaxLineLength]);
                     Location++;
                 }
                 EncryptionCount = 2;
@@ -1003,7 +1015,7 @@ namespace MyFramework
             {
                 while (Location != CompletedWriteValue.Length)
                 {
-                    Value += (char)(CompletedWriteValue[Location] + endec2[Location]);
+                    Value += (char)(CompletedWriteValue[Location] + endec2[Location % MaxLineLength]);
                     Location++;
                 }
                 EncryptionCount = 3;
@@ -1012,7 +1024,7 @@ namespace MyFramework
             {
                 while (Location != CompletedWriteValue.Length)
                 {
-                    Value += (char)(CompletedWriteValue[Location] + endec3[Location]);
+                    Value += (char)(CompletedWriteValue[Location] + endec3[Location % MaxLineLength]);
                     Location++;
                 }
                 EncryptionCount = 4;
@@ -1021,7 +1033,7 @@ namespace MyFramework
             {
                 while (Location != CompletedWriteValue.Length)
                 {
-                    Value += (char)(CompletedWriteValue[Location] + endec4[Location]);
+                    Value += (char)(CompletedWriteValue[Location] + endec4[Location % MaxLineLength]);
                     Location++;
                 }
                 EncryptionCount = 5;
@@ -1030,7 +1042,7 @@ namespace MyFramework
             {
                 while (Location != CompletedWriteValue.Length)
                 {
-                    Value += (char)(CompletedWriteValue[Location] + endec5[Location]);
+                    Value += (char)(CompletedWriteValue[Location] + endec5[Location % MaxLineLength]);
                     Location++;
                 }
                 EncryptionCount = 6;
@@ -1039,7 +1051,7 @@ namespace MyFramework
             {
                 while (Location != CompletedWriteValue.Length)
                 {
-                    Value += (char)(CompletedWriteValue[Location] + endec6[Location]);
+                    Value += (char)(CompletedWriteValue[Location] + endec6[Location % MaxLineLength]);
                     Location++;
                 }
                 EncryptionCount = 7;
@@ -1048,7 +1060,7 @@ namespace MyFramework
             {
                 while (Location != CompletedWriteValue.Length)
                 {
-                    Value += (char)(CompletedWriteValue[Location] + endec7[Location]);
+                    Value += (char)(CompletedWriteValue[Location] + endec7[Location % MaxLineLength]);
                     Location++;
                 }
                 EncryptionCount = 8;
@@ -1057,7 +1069,7 @@ namespace MyFramework
             {
                 while (Location != CompletedWriteValue.Length)
                 {
-                    Value += (char)(CompletedWriteValue[Location] + endec8[Location]);
+                    Value += (char)(CompletedWriteValue[Location] + endec8[Location % MaxLineLength]);
                     Location++;
                 }
                 EncryptionCount = 0;
@@ -1082,7 +1094,7 @@ namespace MyFramework
             {
                 while (Location != Encrypt.Length)
                 {
-                    Encrypt[Location] = (char)(Encrypt[Location] - endec[EndecLocation]);
+                    Encrypt[Location] = (char)(Encrypt[Location] - endec[EndecLocation % MaxLineLength]);
                     EncryptedLine += Encrypt[Location].ToString();
                     Location++;
                     EndecLocation++;
@@ -1093,7 +1105,7 @@ namespace MyFramework
             {
                 while (Location != Encrypt.Length)
                 {
-                    Encrypt[Location] = (char)(Encrypt[Location] - endec1[EndecLocation]);
+                    Encrypt[Location] = (char)(Encrypt[Location] - endec1[EndecLocation % MaxLineLength]);
                     EncryptedLine += Encrypt[Location].ToString();
                     Location++;
                     EndecLocation++;
@@ -1104,7 +1116,7 @@ namespace MyFramework
             {
                 while (Location != Encrypt.Length)
                 {
-                    Encrypt[Location] = (char)(Encrypt[Location] - endec2[EndecLocation]);
+                    Encrypt[Location] = (char)(Encrypt[Location] - endec2[EndecLocation % MaxLineLength]);
                     EncryptedLine += Encrypt[Location].ToString();
                     Location++;
                     EndecLocation++;
@@ -1115,7 +1127,7 @@ namespace MyFramework
             {
                 while (Location != Encrypt.Length)
                 {
-                    Encrypt[Location] = (char)(Encrypt[Location] - endec3[EndecLocation]);
+                    Encrypt[Location] = (char)(Encrypt[Location] - endec3[EndecLocation % MaxLineLength]);
                     EncryptedLine += Encrypt[Location].ToString();
                     Location++;
                     EndecLocation++;
@@ -1126,7 +1138,7 @@ namespace MyFramework
             {
                 while (Location != Encrypt.Length)
                 {
-                    Encrypt[Location] = (char)(Encrypt[Location] - endec4[EndecLocation]);
+                    Encrypt[Location] = (char)(Encrypt[Location] - endec4[EndecLocation % MaxLineLength]);
                     EncryptedLine += Encrypt[Location].ToString();
                     Location++;
                     EndecLocation++;
@@ -1137,7 +1149,7 @@ namespace MyFramework
             {
                 while (Location != Encrypt.Length)
                 {
-                    Encrypt[Location] = (char)(Encrypt[Location] - endec5[EndecLocation]);
+                    Encrypt[Location] = (char)(Encrypt[Location] - endec5[EndecLocation % MaxLineLength]);
                     EncryptedLine += Encrypt[Location].ToString();
                     Location++;
                     EndecLocation++;
@@ -1148,7 +1160,7 @@ namespace MyFramework
             {
                 while (Location != Encrypt.Length)
                 {
-                    Encrypt[Location] = (char)(Encrypt[Location] - endec6[EndecLocation]);
+                    Encrypt[Location] = (char)(Encrypt[Location] - endec6[EndecLocation % MaxLineLength]);
                     EncryptedLine += Encrypt[Location].ToString();
                     Location++;
                     EndecLocation++;
@@ -1159,7 +1171,7 @@ namespace MyFramework
             {
                 while (Location != Encrypt.Length)
                 {
-                    Encrypt[Location] = (char)(Encrypt[Location] - endec7[EndecLocation]);
+                    Encrypt[Location] = (char)(Encrypt[Location] - endec7[EndecLocation % MaxLineLength]);
                     EncryptedLine += Encrypt[Location].ToString();
                     Location++;
                     EndecLocation++;
@@ -1170,7 +1182,7 @@ namespace MyFramework
             {
                 while (Location != Encrypt.Length)
                 {
-                    Encrypt[Location] = (char)(Encrypt[Location] - endec8[EndecLocation]);
+                    Encrypt[Location] = (char)(Encrypt[Location] - endec8[EndecLocation % MaxLineLength]);
                     EncryptedLine += Encrypt[Location].ToString();
                     Location++;
                     EndecLocation++;
@@ -1210,7 +1222,7 @@ namespace MyFramework
             }
 
             Leaving = false;
-            char[] WorkingData = new char[MaxLineLength];
+            char[] WorkingData = new char[CheckString.Length];
             int WorkingCounter = 0;
 
             while (Leaving == false)

@@ -1364,6 +1364,12 @@ namespace MyFramework
                     // Slot 0 is never returned here, so the key column keeps index 0. When all
                     // slots are taken the index is 9999.
                     int NewColumnIndex = FindAvailableColumnIndex();
+                    if (NewColumnIndex == 9999)
+                    {
+                        TableFile.EndUpdate();
+                        MessageBox.Show("No Empty Column Found. Cannot create \"" + ColumnName + "\"");
+                        return;
+                    }
                     MyzFileObjects.SimpleObject SimpleObj1 = new MyzFileObjects.SimpleObject(TableFile, ColumnObjectName + "_" + NewColumnIndex.ToString());
                     SimpleObj1.Text = ColumnName;
                     SimpleObj1.Value = 1;
@@ -1385,6 +1391,11 @@ namespace MyFramework
                 if (!ColumnExists(ColumnName))
                 {
                     int NewColumnIndex = FindAvailableColumnIndex();
+                    if (NewColumnIndex == 9999)
+                    {
+                        MessageBox.Show("No Empty Column Found. Cannot create \"" + ColumnName + "\"");
+                        return;
+                    }
                     TableFile.BeginUpdate();
                     MyzFileObjects.SimpleObject SimpleObj1 = new MyzFileObjects.SimpleObject(TableFile, ColumnObjectName + "_" + NewColumnIndex.ToString());
                     SimpleObj1.Text = ColumnName;
@@ -1406,6 +1417,11 @@ namespace MyFramework
                 if (!ColumnExists(ColumnName))
                 {
                     int NewColumnIndex = FindAvailableColumnIndex();
+                    if (NewColumnIndex == 9999)
+                    {
+                        MessageBox.Show("No Empty Column Found. Cannot create \"" + ColumnName + "\"");
+                        return;
+                    }
                     TableFile.BeginUpdate();
                     MyzFileObjects.SimpleObject SimpleObj1 = new MyzFileObjects.SimpleObject(TableFile, ColumnObjectName + "_" + NewColumnIndex.ToString());
                     SimpleObj1.Text = ColumnName;
@@ -1427,6 +1443,11 @@ namespace MyFramework
                 if (!ColumnExists(ColumnName))
                 {
                     int NewColumnIndex = FindAvailableColumnIndex();
+                    if (NewColumnIndex == 9999)
+                    {
+                        MessageBox.Show("No Empty Column Found. Cannot create \"" + ColumnName + "\"");
+                        return;
+                    }
                     TableFile.BeginUpdate();
                     MyzFileObjects.SimpleObject SimpleObj1 = new MyzFileObjects.SimpleObject(TableFile, ColumnObjectName + "_" + NewColumnIndex.ToString());
                     SimpleObj1.Text = ColumnName;
@@ -1551,6 +1572,11 @@ namespace MyFramework
             {
                 
                 // Key entries must be unique; the row takes the lowest free row number.
+                if (!EntryExists(null))
+                {
+                    MessageBox.Show("No Empty Row Found. Cannot create \"" + EntryName + "\"");
+                    return;
+                }
                 if (!EntryExists(EntryName))
                 {
                     TableFile.BeginUpdate();
@@ -2263,7 +2289,8 @@ namespace MyFramework
             {
                 int Counter = 0;
                 bool Verify = true;
-                // Searching past the last slot throws, which marks the column as missing.
+                // Searching past the last slot throws, which marks the column as missing; the key
+                // column's slot is then read instead, so no object is made for a slot past the last.
                 try
                 {
                     while (ColumnNames[Counter] != ColumnName) Counter++;
@@ -2271,7 +2298,7 @@ namespace MyFramework
                 catch
                 {
                     Verify = false;
-
+                    Counter = 0;
                 }
                 MyzFileObjects.SimpleObject SimpleObj1 = new MyzFileObjects.SimpleObject(TableFile, ColumnObjectName + "_" + Counter.ToString());
 
@@ -2323,7 +2350,7 @@ namespace MyFramework
                 catch
                 {
                     Verify = false;
-
+                    Counter = 0;
                 }
                 MyzFileObjects.SimpleObject SimpleObj1 = new MyzFileObjects.SimpleObject(TableFile, ColumnObjectName + "_" + Counter.ToString());
                 
@@ -2376,7 +2403,7 @@ namespace MyFramework
                 catch
                 {
                     Verify = false;
-
+                    Counter = 0;
                 }
                 MyzFileObjects.SimpleObject SimpleObj1 = new MyzFileObjects.SimpleObject(TableFile, ColumnObjectName + "_" + Counter.ToString());
                 
@@ -2436,7 +2463,7 @@ namespace MyFramework
                 catch
                 {
                     Verify = false;
-
+                    Counter = 0;
                 }
                 MyzFileObjects.SimpleObject SimpleObj1 = new MyzFileObjects.SimpleObject(TableFile, ColumnObjectName + "_" + Counter.ToString());
                 int RowNumber = 0;

@@ -169,7 +169,7 @@ namespace MyFramework
                         ThisFile = new MyzFileAccess(FileName, MyzSettings.UserSettingsProtectionFolder);
                         ThisFile.CreateFile();
                         InitializeObjects_FirstStart();
-                        SetObjects_BeforeErrorRestart();
+                        SetObjects_BeforeErrorRestart(ProgramSettingsFile);
                         
                         
                     }
@@ -203,10 +203,10 @@ namespace MyFramework
                 int i = gib.Next(100000, 999999);
                 KeyFile = new MyzFileObjects.KeyFileObject(ThisFile, KeyFileName, i, true,true);
             }
-            void SetObjects_BeforeErrorRestart()
+            void SetObjects_BeforeErrorRestart(MyzFileAccess ProgramSettingsFile)
             {
                 
-                if (MyzFiles.ProgramSettings.ThisFile.ReadObjectItemValue(KeyFile.ObjectName, "KeyEnabled") == "True")
+                if (ProgramSettingsFile.ReadObjectItemValue(KeyFile.ObjectName, "KeyEnabled") == "True")
                 {
                     KeyFile.KeyEnabled = true;
                 }
@@ -216,7 +216,7 @@ namespace MyFramework
                 }
                 // Convert.ToInt32 throws on non-numeric text; a throw here is caught by the
                 // constructor's catch, which rebuilds this file.
-                KeyFile.KeyValue = Convert.ToInt32(MyzFiles.ProgramSettings.ThisFile.ReadObjectItemValue(KeyFile.ObjectName, "KeyValue"));
+                KeyFile.KeyValue = Convert.ToInt32(ProgramSettingsFile.ReadObjectItemValue(KeyFile.ObjectName, "KeyValue"));
                 
             }
             void SetObjects_AfterErrorRestart()

@@ -27,10 +27,12 @@ namespace MyFramework.Tests
             ThisFile.AddObjectItem("Car", "Year", "1999");
             ThisFile.AddObjectItem("Car", "Doors", "4");
             ThisFile.AddObjectItem("Boat", "Length", "30");
+            ThisFile.AddObjectItem("Log", "Text", new string('x', 1200));
 
             ThisFile = Reopen();
             Assert.True(ThisFile.ObjectExists("Boat"));
             Assert.Equal("1999", ThisFile.ReadObjectItemValue("Car", "Year"));
+            Assert.Equal(new string('x', 1200), ThisFile.ReadObjectItemValue("Log", "Text"));
             ThisFile.ModifyObjectItemValue("Car", "Year", "2001");
             ThisFile.ModifyObjectItemName("Car", "Make", "Maker");
             ThisFile.DeleteObjectItem("Car", "Doors");

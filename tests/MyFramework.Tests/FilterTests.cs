@@ -90,6 +90,10 @@ namespace MyFramework.Tests
             Assert.Equal("28", WholeNumber().Type("2x8").Text);
             Assert.Equal("2", WholeNumber().Type("29").Text);
             Assert.Equal("1", WholeNumber().Type("0").LoseFocus().Text);
+            var Pasted = WholeNumber().Type("12");
+            MyxEvents.SimpleTextBoxValue_KeyPress(Pasted, new KeyPressEventArgs((char)22));
+            Pasted.SelectedText = "12345678901";
+            Assert.Equal("12", Pasted.Text);
 
             Assert.Equal("012", MyxEvents.CleanIntValue("0a12"));
         }
@@ -118,6 +122,15 @@ namespace MyFramework.Tests
             Assert.Equal("$ .5", Amount.Text);
             Assert.Equal("$ 0.50", Amount.LoseFocus().Text);
             Assert.Equal("$ (0.55)", Money().Type("-.555").LoseFocus().Text);
+
+            foreach (EventHandler LostFocus in new EventHandler[] { MyxEvents.MoneyTextBox_LostFocus_0, MyxEvents.MoneyTextBox_LostFocus_Empty })
+            {
+                var Given = new TypingBox(MyxEvents.MoneyTextBox_KeyPress, null, LostFocus);
+                Given.Text = "$ .5";
+                Assert.Equal("$ 0.50", Given.LoseFocus().Text);
+                Given.Text = "$ (.5)";
+                Assert.Equal("$ (0.50)", Given.LoseFocus().Text);
+            }
         }
 
         [Fact]
