@@ -105,9 +105,11 @@ namespace MyFramework
         {
             // '&' is the non-short-circuit operator here. Both comparisons are plain string tests,
             // so evaluating both is harmless.
+            double Value;
             if (value != "" & value != ".")
             {
-                if (System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture) > sizelimit)
+                // Digits too many for a double lie outside the limit.
+                if (!double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out Value) || Value > sizelimit)
                 {
                     return true;
                 }

@@ -65,6 +65,10 @@ namespace MyFramework.Tests
             Assert.Equal("$ (5)", Negative.Text);
             Assert.Equal("$ (5.00)", Negative.LoseFocus().Text);
             Assert.Equal("$ 0.00", Money().LoseFocus().Text);
+            var Pasted = Money().Type("12");
+            MyxEvents.MoneyTextBox_KeyPress(Pasted, new KeyPressEventArgs((char)22));
+            Pasted.SelectedText = new string('9', 400);
+            Assert.Equal("$ 12", Pasted.Text);
 
             Assert.Equal(-5, MyxEvents.MoneyTextBox_ConvertToDouble("$ (5.00)"));
             Assert.Equal(1234.5, MyxEvents.MoneyTextBox_ConvertToDouble("$ 1234.5"));
