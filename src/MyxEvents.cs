@@ -103,9 +103,9 @@ namespace MyFramework
 
         private static bool DoubleValueGreaterThanSizeLimit(string value, double sizelimit, int Length)
         {
+            double Value;
             // '&' is the non-short-circuit operator here. Both comparisons are plain string tests,
             // so evaluating both is harmless.
-            double Value;
             if (value != "" & value != ".")
             {
                 // Digits too many for a double lie outside the limit.

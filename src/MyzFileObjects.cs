@@ -1571,12 +1571,12 @@ namespace MyFramework
             public void AddEntry(string EntryName)
             {
                 
-                // Key entries must be unique; the row takes the lowest free row number.
                 if (!EntryExists(null))
                 {
                     MessageBox.Show("No Empty Row Found. Cannot create \"" + EntryName + "\"");
                     return;
                 }
+                // Key entries must be unique; the row takes the lowest free row number.
                 if (!EntryExists(EntryName))
                 {
                     TableFile.BeginUpdate();
