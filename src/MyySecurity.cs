@@ -1,8 +1,4 @@
 using System.Windows.Forms;
-using min = MyFramework.MyzFiles.ProgramSettingsFile;
-using mdf = MyFramework.MyzFiles.DataFile;
-using sl = MyFramework.MyFormSecurityLogin;
-using sw = MyFramework.MyFormSecurityWarning;
 namespace MyFramework
 {
     class MyySecurity
@@ -14,7 +10,7 @@ namespace MyFramework
         {
             if (MyyObjects.Login.Enabled)
             {
-                var SecLogin = new sl();
+                var SecLogin = new MyFormSecurityLogin();
                 // TopMost with CenterScreen keeps the modal dialog visible above other windows at
                 // startup.
                 SecLogin.TopMost = true;
@@ -24,9 +20,9 @@ namespace MyFramework
             }
         }
 
-        public static void MyzFilesError_Restart(min ThisFile)
+        public static void MyzFilesError_Restart(MyzFiles.ProgramSettingsFile ThisFile)
         {
-            var SecWarning = new sw(ThisFile);
+            var SecWarning = new MyFormSecurityWarning(ThisFile);
             SecWarning.TopMost = true;
             SecWarning.TopLevel = true;
             SecWarning.StartPosition = FormStartPosition.CenterScreen;
@@ -40,9 +36,9 @@ namespace MyFramework
             catch { }
         }
 
-        public static void MyzFilesError_Restart(mdf ThisFile)
+        public static void MyzFilesError_Restart(MyzFiles.DataFile ThisFile)
         {
-            var SecWarning = new sw(ThisFile);
+            var SecWarning = new MyFormSecurityWarning(ThisFile);
             SecWarning.TopMost = true;
             SecWarning.TopLevel = true;
             SecWarning.StartPosition = FormStartPosition.CenterScreen;
@@ -57,18 +53,18 @@ namespace MyFramework
         /// <summary>
         /// Unlike the damaged-file overloads, this one closes no stream.
         /// </summary>
-        public static void MyzFilesMissingError_Restart(min ThisFile)
+        public static void MyzFilesMissingError_Restart(MyzFiles.ProgramSettingsFile ThisFile)
         {
-            var SecWarning = new sw(ThisFile);
+            var SecWarning = new MyFormSecurityWarning(ThisFile);
             SecWarning.TopMost = true;
             SecWarning.TopLevel = true;
             SecWarning.StartPosition = FormStartPosition.CenterScreen;
             SecWarning.ShowDialog();
         }
 
-        public static void MyzFilesMissingError_Restart(mdf ThisFile)
+        public static void MyzFilesMissingError_Restart(MyzFiles.DataFile ThisFile)
         {
-            var SecWarning = new sw(ThisFile);
+            var SecWarning = new MyFormSecurityWarning(ThisFile);
             SecWarning.TopMost = true;
             SecWarning.TopLevel = true;
             SecWarning.StartPosition = FormStartPosition.CenterScreen;
