@@ -55,7 +55,7 @@ namespace MyFramework
         //////            End
         /////////////////////////////////////////////////
 
-        private static Random gib;
+        private static Random RandomGenerator;
         
         //////////////////////////////////////////////////////////////////////////////////////////////
         //
@@ -65,7 +65,7 @@ namespace MyFramework
         {
             FileData = new string[MaxLines];
 
-            gib = new Random();
+            RandomGenerator = new Random();
 
             FileObjectName = MyzSettings.ProgramName + "_" + FileName;
 
@@ -956,11 +956,11 @@ namespace MyFramework
             String GarbageString;
             int Counter = 0;
 
-            GarbageCount = gib.Next(7, 25);    // Should be between 7 and 25
+            GarbageCount = RandomGenerator.Next(7, 25);    // Should be between 7 and 25
             MyGarbage = new char[GarbageCount];
             while (Counter != GarbageCount)
             {
-                MyGarbage[Counter] = (char)gib.Next(48, 123);
+                MyGarbage[Counter] = (char)RandomGenerator.Next(48, 123);
                 Counter++;
             }
 

@@ -137,7 +137,7 @@ namespace MyFramework
             /// <summary>
             /// Used only to generate keys for this file.
             /// </summary>
-            Random gib=new Random();
+            Random RandomGenerator=new Random();
             public MyzFileAccess ThisFile; 
             public MyzFileObjects.KeyFileObject KeyFile;
             public string FileObjectName;
@@ -200,7 +200,7 @@ namespace MyFramework
             {
                 // Random.Next excludes the upper bound, so the key is 100000 to 999998: always six
                 // digits and never 0. DataFile treats a key of 0 as not yet set.
-                int i = gib.Next(100000, 999999);
+                int i = RandomGenerator.Next(100000, 999999);
                 KeyFile = new MyzFileObjects.KeyFileObject(ThisFile, KeyFileName, i, true,true);
             }
             void SetObjects_BeforeErrorRestart(MyzFileAccess ProgramSettingsFile)
