@@ -166,7 +166,7 @@ namespace MyFramework
                 return YearMatch;
             }
 
-            private int WeekdDayNumber()
+            private int WeekDayNumber()
             {
                 // Offset 0 from this reference maps to 1 (Sunday). The loop returns (offset mod 7)
                 // + 1: offset 9 gives 3 (Tuesday). Its cost grows with the offset.
@@ -187,12 +187,12 @@ namespace MyFramework
             public string DayName
             {
                get{
-               if (WeekdDayNumber() == 1) return "Sunday";
-               if (WeekdDayNumber() == 2) return "Monday";
-               if (WeekdDayNumber() == 3) return "Tuesday";
-               if (WeekdDayNumber() == 4) return "Wednesday";
-               if (WeekdDayNumber() == 5) return "Thursday";
-               if (WeekdDayNumber() == 6) return "Friday";
+               if (WeekDayNumber() == 1) return "Sunday";
+               if (WeekDayNumber() == 2) return "Monday";
+               if (WeekDayNumber() == 3) return "Tuesday";
+               if (WeekDayNumber() == 4) return "Wednesday";
+               if (WeekDayNumber() == 5) return "Thursday";
+               if (WeekDayNumber() == 6) return "Friday";
                return "Saturday";
                }
             }

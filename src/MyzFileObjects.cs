@@ -1020,7 +1020,7 @@ namespace MyFramework
                 return YearMatch;
             }
 
-            private int WeekdDayNumber()
+            private int WeekDayNumber()
             {
                 // Days since a fixed base count, mapped onto 1..7 with 1 for Sunday. Example: a
                 // difference of 10 gives 10 mod 7 = 3, plus 1 = 4, "Wednesday".
@@ -1046,19 +1046,19 @@ namespace MyFramework
             {
                 get
                 {
-                    // Each branch calls WeekdDayNumber again; anything not 1..6 falls through to
+                    // Each branch calls WeekDayNumber again; anything not 1..6 falls through to
                     // "Saturday".
-                    if (WeekdDayNumber() == 1)
+                    if (WeekDayNumber() == 1)
                         return "Sunday";
-                    else if (WeekdDayNumber() == 2)
+                    else if (WeekDayNumber() == 2)
                         return "Monday";
-                    else if (WeekdDayNumber() == 3)
+                    else if (WeekDayNumber() == 3)
                         return "Tuesday";
-                    else if (WeekdDayNumber() == 4)
+                    else if (WeekDayNumber() == 4)
                         return "Wednesday";
-                    else if (WeekdDayNumber() == 5)
+                    else if (WeekDayNumber() == 5)
                         return "Thursday";
-                    else if (WeekdDayNumber() == 6)
+                    else if (WeekDayNumber() == 6)
                         return "Friday";
                     else
                         return "Saturday";
