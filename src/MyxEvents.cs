@@ -288,7 +288,6 @@ namespace MyFramework
         {
             var ThisTextBox = (TextBox)sender;
             string NewValue = ThisTextBox.Text;
-            string KeyPressReturnString = MyxEvents.KeyPressReturnString;
             int SizeLimit = 999999;
             int NewStart = ThisTextBox.SelectionStart;
 
@@ -351,7 +350,6 @@ namespace MyFramework
         {
             var ThisTextBox = (TextBox)sender;
             string NewValue = ThisTextBox.Text;
-            string KeyPressReturnString = MyxEvents.KeyPressReturnString;
             int SizeLimit = 99999;
             int NewStart = ThisTextBox.SelectionStart;
 
@@ -485,7 +483,6 @@ namespace MyFramework
         {
             var ThisTextBox = (TextBox)sender;
             string NewValue = ThisTextBox.Text;
-            string KeyPressReturnString = MyxEvents.KeyPressReturnString;
             int SizeLimit = 999999;
             int NewStart = ThisTextBox.SelectionStart;
             string FormattedResult = "0";
@@ -617,7 +614,6 @@ namespace MyFramework
         {
             var ThisTextBox = (TextBox)sender;
             string NewValue = ThisTextBox.Text;
-            string KeyPressReturnString = MyxEvents.KeyPressReturnString;
             int SizeLimit = 99999;
             int NewStart = ThisTextBox.SelectionStart;
 
@@ -1218,7 +1214,6 @@ namespace MyFramework
         {
             var ThisTextBox = (TextBox)sender;
             string NewValue = ThisTextBox.Text;
-            string KeyPressReturnString = MyxEvents.KeyPressReturnString;
             int SizeLimit = 100;
 
             string FormattedResult = "0";
@@ -1561,7 +1556,6 @@ namespace MyFramework
         {
             var ThisTextBox = (TextBox)sender;
             string NewValue = ThisTextBox.Text;
-            string KeyPressReturnString = MyxEvents.KeyPressReturnString;
             int SizeLimitMin = 1;
             int SizeLimitMax = 28;
             int NewStart = ThisTextBox.SelectionStart;

@@ -400,11 +400,9 @@ namespace MyFramework
             
             BeginUpdate();
             
-            String ObjectFullName = ObjectName;
-            if (!ObjectExists(ObjectFullName))
+            if (!ObjectExists(ObjectName))
             {
-                String tempString = "#&!Object#&!" + ObjectFullName + "#&!";
-                AddLine(tempString);
+                AddLine("#&!Object#&!" + ObjectName + "#&!");
             }
 
             EndUpdate();
@@ -418,10 +416,9 @@ namespace MyFramework
         {
             BeginUpdate();
             
-            String ObjectFullName = ObjectName;
-            if (ObjectExists(ObjectFullName))
+            if (ObjectExists(ObjectName))
             {
-                int Location = ObjectIndex(ObjectFullName);
+                int Location = ObjectIndex(ObjectName);
                 while (FileData[Location] != endOfFile)
                 {
                     FileData[Location] = FileData[Location + 1];
@@ -430,7 +427,7 @@ namespace MyFramework
             }
             else
             {
-                MessageBox.Show("Delete Object: Object does not exist " + ObjectFullName);
+                MessageBox.Show("Delete Object: Object does not exist " + ObjectName);
             }
 
             EndUpdate();
@@ -460,14 +457,12 @@ namespace MyFramework
         {
             BeginUpdate();
 
-            String ObjectFullName = ObjectName;
-
-            if (ObjectExists(ObjectFullName))
+            if (ObjectExists(ObjectName))
             {
-                if (!ObjectItemExists(ObjectFullName, ItemName))
+                if (!ObjectItemExists(ObjectName, ItemName))
                 {
-                    String ObjectString = GetObject(ObjectFullName);
-                    int Location = ObjectIndex(ObjectFullName);
+                    String ObjectString = GetObject(ObjectName);
+                    int Location = ObjectIndex(ObjectName);
                     FileData[Location] = ObjectString + "[~]" + "#&!Item#&!" + ItemName + "#&!" + Value + "#&!";
                 }
                 else
@@ -477,9 +472,9 @@ namespace MyFramework
             }
             else
             {
-                CreateObject(ObjectFullName);
-                String ObjectString = GetObject(ObjectFullName);
-                int Location = ObjectIndex(ObjectFullName);
+                CreateObject(ObjectName);
+                String ObjectString = GetObject(ObjectName);
+                int Location = ObjectIndex(ObjectName);
                 FileData[Location] = ObjectString + "[~]" + "#&!Item#&!" + ItemName + "#&!" + Value + "#&!";
             }
 
@@ -492,14 +487,12 @@ namespace MyFramework
         //
         public string ReadObjectItemValue(String ObjectName, String ItemName)
         {
-            String ObjectFullName = ObjectName;
-
-            if (ObjectExists(ObjectFullName))
+            if (ObjectExists(ObjectName))
             {
-                if (ObjectItemExists(ObjectFullName, ItemName))
+                if (ObjectItemExists(ObjectName, ItemName))
                 {
-                    int Location = ObjectItemValueIndex(ObjectFullName, ItemName);
-                    char[] Object = GetObject(ObjectFullName).ToCharArray();
+                    int Location = ObjectItemValueIndex(ObjectName, ItemName);
+                    char[] Object = GetObject(ObjectName).ToCharArray();
                     String WriteValue = "";
 
                     while (Object[Location] != '#' || Object[1 + Location] != '&' || Object[2 + Location] != '!')
@@ -531,15 +524,13 @@ namespace MyFramework
         {
             BeginUpdate();
 
-            String ObjectFullName = ObjectName;
-
-            if (ObjectExists(ObjectFullName))
+            if (ObjectExists(ObjectName))
             {
-                if (ObjectItemExists(ObjectFullName, ItemName))
+                if (ObjectItemExists(ObjectName, ItemName))
                 {
-                    int Location = ObjectIndex(ObjectFullName);
-                    string[] Items = ObjectItemsToArray(ObjectFullName);
-                    string CurrentValue = "#&!Item#&!" + ItemName + "#&!" + ReadObjectItemValue(ObjectFullName, ItemName) + "#&!";
+                    int Location = ObjectIndex(ObjectName);
+                    string[] Items = ObjectItemsToArray(ObjectName);
+                    string CurrentValue = "#&!Item#&!" + ItemName + "#&!" + ReadObjectItemValue(ObjectName, ItemName) + "#&!";
                     string NewItemValue = "#&!Item#&!" + ItemName + "#&!" + NewValue + "#&!";
                     string newObject = Items[0];
                     int Counter = 1;
@@ -556,7 +547,7 @@ namespace MyFramework
                 }
                 else
                 {
-                    AddObjectItem(ObjectFullName, ItemName, NewValue);
+                    AddObjectItem(ObjectName, ItemName, NewValue);
                 }
             }
             else
@@ -575,16 +566,14 @@ namespace MyFramework
         {
             BeginUpdate();
 
-            String ObjectFullName = ObjectName;
-
-            if (ObjectExists(ObjectFullName))
+            if (ObjectExists(ObjectName))
             {
-                if (ObjectItemExists(ObjectFullName, ItemName))
+                if (ObjectItemExists(ObjectName, ItemName))
                 {
-                    int Location = ObjectIndex(ObjectFullName);
-                    string[] Items = ObjectItemsToArray(ObjectFullName);
-                    string CurrentValue = "#&!Item#&!" + ItemName + "#&!" + ReadObjectItemValue(ObjectFullName, ItemName) + "#&!";
-                    string NewItemValue = "#&!Item#&!" + NewName + "#&!" + ReadObjectItemValue(ObjectFullName, ItemName) + "#&!";
+                    int Location = ObjectIndex(ObjectName);
+                    string[] Items = ObjectItemsToArray(ObjectName);
+                    string CurrentValue = "#&!Item#&!" + ItemName + "#&!" + ReadObjectItemValue(ObjectName, ItemName) + "#&!";
+                    string NewItemValue = "#&!Item#&!" + NewName + "#&!" + ReadObjectItemValue(ObjectName, ItemName) + "#&!";
                     string newObject = Items[0];
                     int Counter = 1;
                     while (Items[Counter] != null)
@@ -619,15 +608,13 @@ namespace MyFramework
         {
             BeginUpdate();
 
-            String ObjectFullName = ObjectName;
-
-            if (ObjectExists(ObjectFullName))
+            if (ObjectExists(ObjectName))
             {
-                if (ObjectItemExists(ObjectFullName, ItemName))
+                if (ObjectItemExists(ObjectName, ItemName))
                 {
-                    int Location = ObjectIndex(ObjectFullName);
-                    string[] Items = ObjectItemsToArray(ObjectFullName);
-                    string CurrentValue = "#&!Item#&!" + ItemName + "#&!" + ReadObjectItemValue(ObjectFullName, ItemName) + "#&!";
+                    int Location = ObjectIndex(ObjectName);
+                    string[] Items = ObjectItemsToArray(ObjectName);
+                    string CurrentValue = "#&!Item#&!" + ItemName + "#&!" + ReadObjectItemValue(ObjectName, ItemName) + "#&!";
                     string newObject = Items[0];
                     int Counter = 1;
                     while (Items[Counter] != null)
@@ -671,8 +658,7 @@ namespace MyFramework
         //
         public bool ObjectItemExists(String ObjectName, String ItemName)
         {
-            String ObjectFullName = ObjectName;
-            char[] Object = GetObject(ObjectFullName).ToCharArray();
+            char[] Object = GetObject(ObjectName).ToCharArray();
             String ItemString = "[~]#&!Item#&!" + ItemName + "#&!";
             char[] Item = ItemString.ToCharArray();
 
@@ -706,8 +692,7 @@ namespace MyFramework
         //
         private int ObjectItemValueIndex(String ObjectName, String ItemName)
         {
-            String ObjectFullName = ObjectName;
-            char[] Object = GetObject(ObjectFullName).ToCharArray();
+            char[] Object = GetObject(ObjectName).ToCharArray();
             String ItemString = "[~]#&!Item#&!" + ItemName + "#&!";
             char[] Item = ItemString.ToCharArray();
 
@@ -741,8 +726,7 @@ namespace MyFramework
             {
                 ReadFile();
             }
-            String ObjectFullName = ObjectName;
-            String ObjectHolder = "#&!Object#&!" + ObjectFullName + "#&!";
+            String ObjectHolder = "#&!Object#&!" + ObjectName + "#&!";
             char[] SearchString = ObjectHolder.ToCharArray();
             int lineCounter = 0;
             while (FileData[lineCounter] != endOfFile)
@@ -777,9 +761,8 @@ namespace MyFramework
             {
                 ReadFile();
             }
-            String ObjectFullName = ObjectName;
 
-            String ObjectHolder = "#&!Object#&!" + ObjectFullName + "#&!";
+            String ObjectHolder = "#&!Object#&!" + ObjectName + "#&!";
             char[] SearchString = ObjectHolder.ToCharArray();
             int lineCounter = 0;
             try
@@ -818,9 +801,8 @@ namespace MyFramework
             {
                 ReadFile();
             }
-            String ObjectFullName = ObjectName;
 
-            String ObjectHolder = "#&!Object#&!" + ObjectFullName + "#&!";
+            String ObjectHolder = "#&!Object#&!" + ObjectName + "#&!";
             char[] SearchString = ObjectHolder.ToCharArray();
             int lineCounter = 0;
             while (FileData[lineCounter] != endOfFile)

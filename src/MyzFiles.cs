@@ -46,7 +46,7 @@ namespace MyFramework
         {
                 ThisDataFile.ThisFile.DeleteFile();
                 SecuritySettings.ThisFile.DeleteObject(ThisDataFile.FileObjectName);
-                ThisDataFile = new DataFile(ThisDataFile.FileName, MyzSettings.UserDataFolder);
+                new DataFile(ThisDataFile.FileName, MyzSettings.UserDataFolder);
                 RebuildDataFiles();
         }
         static void RebuildDataFiles()
@@ -200,8 +200,7 @@ namespace MyFramework
             {
                 // Random.Next excludes the upper bound, so the key is 100000 to 999998: always six
                 // digits and never 0. DataFile treats a key of 0 as not yet set.
-                int i = RandomGenerator.Next(100000, 999999);
-                KeyFile = new MyzFileObjects.KeyFileObject(ThisFile, KeyFileName, i, true,true);
+                KeyFile = new MyzFileObjects.KeyFileObject(ThisFile, KeyFileName, RandomGenerator.Next(100000, 999999), true,true);
             }
             void SetObjects_BeforeErrorRestart(MyzFileAccess ProgramSettingsFile)
             {
