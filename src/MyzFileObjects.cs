@@ -2006,7 +2006,7 @@ namespace MyFramework
                 }
                 else
                     MessageBox.Show("GetCellValue: ColumnName \"" + ColumnName + "\" does not exist");
-                int MaxIndex = 0;
+                int EntryIndex = 0;
                 bool Set = false;
                 if (ColumnExists(ColumnName))
                 {
@@ -2023,7 +2023,7 @@ namespace MyFramework
                     {
                         Counter2 = 0;
                         while (KeyColumnEntries[Counter2] != EntryName) Counter2++;
-                        MaxIndex = Counter2;
+                        EntryIndex = Counter2;
                     }
                     else
                         MessageBox.Show("GetCellValue: EntryName \"" + EntryName + "\" does not exist");
@@ -2031,7 +2031,7 @@ namespace MyFramework
                 }
                 if (ColumnExists(ColumnName) & Set)
                 {
-                    string CurrentObject = TableObjectName + "_" + MaxIndex.ToString();
+                    string CurrentObject = TableObjectName + "_" + EntryIndex.ToString();
 
                     string ReturnString = TableFile.ReadObjectItemValue(CurrentObject, ColumnName);
                     // Only type 1 cells are decoded; "?x?" escapes become the original characters.
@@ -2133,7 +2133,7 @@ namespace MyFramework
                 }
                 else
                     MessageBox.Show("GetCellValue: ColumnName \"" + ColumnName + "\" does not exist");
-                int MaxIndex = 0;
+                int EntryIndex = 0;
                 bool Set = false;
                 if (ColumnExists(ColumnName))
                 {
@@ -2148,7 +2148,7 @@ namespace MyFramework
                     {
                         Counter2 = 0;
                         while (KeyColumnEntries[Counter2] != EntryName) Counter2++;
-                        MaxIndex = Counter2;
+                        EntryIndex = Counter2;
                     }
                     else
                         MessageBox.Show("GetCellValue: EntryName \"" + EntryName + "\" does not exist");
@@ -2156,7 +2156,7 @@ namespace MyFramework
                 }
                 if (ColumnExists(ColumnName) & Set)
                 {
-                    string CurrentObject = TableObjectName + "_" + MaxIndex.ToString();
+                    string CurrentObject = TableObjectName + "_" + EntryIndex.ToString();
 
                     string ReturnString = TableFile.ReadObjectItemValue(CurrentObject, ColumnName);
                     if (ColumnType[Counter] == 2)
@@ -2186,7 +2186,7 @@ namespace MyFramework
                 }
                 else
                     MessageBox.Show("GetCellValue: ColumnName \"" + ColumnName + "\" does not exist");
-                int MaxIndex = 0;
+                int EntryIndex = 0;
                 bool Set = false;
                 if (ColumnExists(ColumnName))
                 {
@@ -2201,7 +2201,7 @@ namespace MyFramework
                     {
                         Counter2 = 0;
                         while (KeyColumnEntries[Counter2] != EntryName) Counter2++;
-                        MaxIndex = Counter2;
+                        EntryIndex = Counter2;
                     }
                     else
                         MessageBox.Show("GetCellValue: EntryName \"" + EntryName + "\" does not exist");
@@ -2209,7 +2209,7 @@ namespace MyFramework
                 }
                 if (ColumnExists(ColumnName) & Set)
                 {
-                    string CurrentObject = TableObjectName + "_" + MaxIndex.ToString();
+                    string CurrentObject = TableObjectName + "_" + EntryIndex.ToString();
 
                     string ReturnString = TableFile.ReadObjectItemValue(CurrentObject, ColumnName);
                     if (ColumnType[Counter] == 3)
@@ -2243,7 +2243,7 @@ namespace MyFramework
                 }
                 else
                     MessageBox.Show("GetCellValue: ColumnName \"" + ColumnName + "\" does not exist");
-                int MaxIndex = 0;
+                int EntryIndex = 0;
                 bool Set = false;
                 if (ColumnExists(ColumnName))
                 {
@@ -2258,7 +2258,7 @@ namespace MyFramework
                     {
                         Counter2 = 0;
                         while (KeyColumnEntries[Counter2] != EntryName) Counter2++;
-                        MaxIndex = Counter2;
+                        EntryIndex = Counter2;
                     }
                     else
                         MessageBox.Show("GetCellValue: EntryName \"" + EntryName + "\" does not exist");
@@ -2266,7 +2266,7 @@ namespace MyFramework
                 }
                 if (ColumnExists(ColumnName) & Set)
                 {
-                    string CurrentObject = TableObjectName + "_" + MaxIndex.ToString();
+                    string CurrentObject = TableObjectName + "_" + EntryIndex.ToString();
 
                     string ReturnString = TableFile.ReadObjectItemValue(CurrentObject, ColumnName);
                     if (ColumnType[Counter] == 4)
