@@ -25,7 +25,7 @@ namespace MyFramework
 
         /////////////////////////////////////////////////
         //
-        //  File Encryption and Decrption char[]
+        //  File Encryption and Decryption char[]
         //
         private static int EncryptionCount = 0;
         private static int GarbageCount = 0;
@@ -518,7 +518,7 @@ namespace MyFramework
 
         //////////////////////////////////////////////////////////////////////////////////////////////
         //
-        // Function to ModIfy Object item
+        // Function to Modify Object item value
         //
         public void ModifyObjectItemValue(String ObjectName, String ItemName, String NewValue)
         {
@@ -560,7 +560,7 @@ namespace MyFramework
 
         //////////////////////////////////////////////////////////////////////////////////////////////
         //
-        // Function to ModIfy Object item
+        // Function to Rename Object item
         //
         public void ModifyObjectItemName(String ObjectName, String ItemName, String NewName)
         {
@@ -961,7 +961,7 @@ namespace MyFramework
 
         //////////////////////////////////////////////////////////////////////////////////////////////
         //
-        // Function to White Characters to file
+        // Function to Write Characters to file
         //
         private static String Encrypt(String line)
         {
