@@ -257,7 +257,7 @@ namespace MyFramework
             #endregion
             public ProgramSettingsFile()
             {
-                FileName = "Program Settings";
+                FileName = MyzSettings.ProgramSettingsFileName;
                 FileFolder = MyzSettings.UserSettingsFolder;
                 FileObjectName = MyzSettings.ProgramName+"_"+FileName;
                 // Requires SecuritySettings to be constructed already.
